@@ -34,11 +34,8 @@ while (!Application.quit && Console.ReadLine () is string line) {
 }
 
 public static class Level {
-	static Level () {
-		SceneManager.sceneCountInBuildSettings = 3;
-	}
+	static Level () => SceneManager.sceneCountInBuildSettings = 3;
 
-	/// <summary>Builds and starts a level's camera, player and index + 1 pickups.</summary>
 	public static (GameObject player, GameObject[] pickups) Build (int index) {
 		Camera.main = new GameObject ().AddComponent<Camera> ();
 		Camera.main.transform.rotation = Quaternion.LookRotation (new (0, -1, 2));

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: what src/ calls, with public fields for the engine's own state.
+// A stand-in for the Unity engine: what src/ calls, and public fields for its state.
 using System.Reflection;
 
 namespace UnityEngine {
@@ -89,7 +89,7 @@ namespace UnityEngine {
 
 	public class MeshCollider : Collider { public Mesh sharedMesh; }
 
-	/// <summary>The only ground: a floor at height 0 reaching 10 units from the origin along x and z.</summary>
+	/// <summary>The only ground is a floor at height 0, 10 units each way from the origin.</summary>
 	public class CharacterController : Collider {
 		public bool isGrounded;
 		public void Move (Vector3 motion) {
@@ -118,8 +118,10 @@ namespace UnityEngine {
 	}
 
 	public class Animator : Component {
-		public void SetFloat (string name, float value) { }
-		public void SetTrigger (string name) { }
+		public Dictionary<string, float> floats = new ();
+		public HashSet<string> triggers = new ();
+		public void SetFloat (string name, float value) => floats[name] = value;
+		public void SetTrigger (string name) => triggers.Add (name);
 	}
 
 	public enum PlayMode { StopSameLayer, StopAll }

@@ -3,9 +3,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 public class GameTests {
-	public GameTests () {
-		Character.currentScene = Pickupable.count = 0;
-	}
+	public GameTests () => Character.currentScene = Pickupable.count = 0;
 
 	static void Update (GameObject player, params string[] keys) {
 		Input.keysDown = new (keys);
@@ -76,10 +74,10 @@ public class GameTests {
 		GameObject model = new ();
 		Mesh skin = new () { vertices = [Vector3.up] };
 		model.AddComponent<SkinnedMeshRenderer> ().sharedMesh = skin;
-		SkinnedMeshCollider baker = model.AddComponent<SkinnedMeshCollider> ();
-		baker.collider = model.AddComponent<MeshCollider> ();
+		MeshCollider collider = model.AddComponent<MeshCollider> ();
+		model.AddComponent<SkinnedMeshCollider> ().collider = collider;
 		model.SendMessage ("Start");
 		skin.vertices[0] = default;
-		Assert.Equal (Vector3.up, baker.collider.sharedMesh.vertices[0]);
+		Assert.Equal (Vector3.up, collider.sharedMesh.vertices[0]);
 	}
 }
