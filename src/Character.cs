@@ -102,8 +102,8 @@ public class Character : MonoBehaviour {
 		if (characterController.isGrounded && verticalSpeed < 0) {
 			verticalSpeed = -1;
 		}
-		movement += Vector3.up * verticalSpeed;
 		verticalSpeed = Mathf.Clamp (verticalSpeed, -maxFallSpeed, 100f);
+		movement += Vector3.up * verticalSpeed;
 		Vector3 deltaMovement = movement * Time.deltaTime;
 		// Caps the per-frame drop at 0.5 units, so a long frame cannot tunnel through floors.
 		deltaMovement.y = Mathf.Max (deltaMovement.y, -0.5f);
