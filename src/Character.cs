@@ -57,11 +57,10 @@ public class Character : MonoBehaviour {
 
 		CharacterController characterController = GetComponent<CharacterController> ();
 
-		Vector3 movement = new Vector3 (0f, 0f, 0f);
 		// Flattened onto the ground plane so looking up or down does not tilt walking or slow it.
 		Vector3 forward = Vector3.ProjectOnPlane (Camera.main.transform.forward, Vector3.up).normalized;
 		Vector3 right = Vector3.ProjectOnPlane (Camera.main.transform.right, Vector3.up).normalized;
-		movement = (right * Input.GetAxis ("Horizontal")) + (forward * Input.GetAxis ("Vertical"));
+		Vector3 movement = (right * Input.GetAxis ("Horizontal")) + (forward * Input.GetAxis ("Vertical"));
 		movement = movement * speed;
 
 		if (animator != null) {
