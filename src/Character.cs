@@ -31,14 +31,14 @@ public class Character : MonoBehaviour {
 	/// Past the last scene quits; a negative index does nothing, so pressing back on the first
 	/// level is ignored.
 	/// </summary>
-	public static void GoToNextLevel(int nextValue) {
-		if(nextValue >= SceneManager.sceneCountInBuildSettings) {
+	public static void GoToNextLevel(int sceneIndex) {
+		if(sceneIndex >= SceneManager.sceneCountInBuildSettings) {
 			Application.Quit();
-		} else if(nextValue >= 0) {
+		} else if(sceneIndex >= 0) {
 			// Reset before loading so the new scene's pickups count up from zero in their Start.
 			Pickupable.count = 0;
-			currentScene = nextValue;
-			SceneManager.LoadScene(nextValue);
+			currentScene = sceneIndex;
+			SceneManager.LoadScene(sceneIndex);
 		}
 	}
 
